@@ -1,0 +1,15 @@
+using System;
+
+namespace Generator
+{
+    /// <summary>
+    /// Always throws. Reaching this rule aborts parsing.
+    /// </summary>
+    class SelectSublistNode : INode
+    {
+        public void Parse(SqlParseContext context)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Generator
+{
+    /// <summary>
+    /// Consumes a PLUS or MINUS token and records the sign.
+    /// </summary>
+    class SignNode : INode
+    {
+        private bool negative;
+
+
+        public void Parse(SqlParseContext context)
+        {
+            this.negative = context.Value == "MINU";
+            context.SkipTokenAny("PLUS", "MINUS");
+        }
+    }
+
+}
