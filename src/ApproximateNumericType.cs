@@ -19,10 +19,14 @@ namespace Generator
 
                 context.SkipToken("FLOAT");
 
-                // FLOAT is always followed here by a number token. PrecisionNode consumes it, so a
-                // bare FLOAT fails to parse.
-                this.precisionNode = new PrecisionNode();
-                this.precisionNode.Parse(context);
+                // FLOAT ( <OPEN> <Num> <CLOSE> )?
+                if (context.Match("OPEN"))
+                {
+                    context.SkipToken("OPEN");
+                    this.precisionNode = new PrecisionNode();
+                    this.precisionNode.Parse(context);
+                    context.SkipToken("CLOSE");
+                }
             }
             else if (context.Match("REAL"))
             {

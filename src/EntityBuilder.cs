@@ -67,12 +67,12 @@ namespace Generator
         }
 
         /// <summary>
-        /// Starts a fresh type declaration on every call. The primary-key list is an instance field
-        /// and is not reset here.
+        /// Starts a fresh type declaration and primary-key list on every call.
         /// </summary>
         public void Build(StatementNode root)
         {
             this.type = new CodeTypeDeclaration();
+            this.tableDefinitionPrmaryKey.Clear();
             this.Build(root.GetStatementPart());
         }
 
@@ -125,10 +125,10 @@ namespace Generator
             Type type = GetType(column.GetDataType());
 
             // Columns that are NOT NULL or named in a table-level primary key lose the Nullable
-            // wrapper. For example, int? becomes int.
+            // wrapper. For example, int? becomes int, and string stays string.
             if (column.NotNull || tableDefinitionPrmaryKey.Contains(column.Name))
             {
-                type = Nullable.GetUnderlyingType(type);
+                type = Nullable.GetUnderlyingType(type) ?? type;
             }
 
             string columnName = column.Name;

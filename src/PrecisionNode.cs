@@ -1,7 +1,7 @@
 namespace Generator
 {
     /// <summary>
-    /// Reads a single NUM token as an int, for example 53 in FLOAT 53.
+    /// Reads a single NUM token as an int, for example 53 in FLOAT(53).
     /// </summary>
     class PrecisionNode : INode
     {

@@ -778,6 +778,7 @@ namespace Generator
             else if (context.Match("NVARCHAR"))
             {
                 this.type = SqlDataTypes.NVarchar;
+                context.SkipToken("NVARCHAR");
                 this.charLengthNode = new CharLengthNode();
                 this.charLengthNode.Parse(context);
             }

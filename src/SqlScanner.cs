@@ -104,7 +104,7 @@ namespace Generator
 
         /// <summary>
         /// Case-insensitive keyword test. Words not listed here come back from the scanner as
-        /// IDENT, whatever the parser expects of them.
+        /// IDENT.
         /// </summary>
         private bool IsReserved(string str)
         {
@@ -148,11 +148,19 @@ namespace Generator
                     return true;
                 case "CHAR":
                     return true;
+                case "CHARACTER":
+                    return true;
+                case "VARYING":
+                    return true;
                 case "VARCHAR":
+                    return true;
+                case "NATIONAL":
                     return true;
                 case "CLOB":
                     return true;
                 case "NCHAR":
+                    return true;
+                case "NVARCHAR":
                     return true;
                 case "NCLOB":
                     return true;
@@ -160,9 +168,13 @@ namespace Generator
                     return true;
                 case "INTEGER":
                     return true;
+                case "INT":
+                    return true;
                 case "SMALLINT":
                     return true;
                 case "DECIMAL":
+                    return true;
+                case "DEC":
                     return true;
                 case "NUMERIC":
                     return true;
@@ -181,6 +193,8 @@ namespace Generator
                 case "TIMESTAMP":
                     return true;
                 case "INTERVAL":
+                    return true;
+                case "BOOLEAN":
                     return true;
                 default:
                     return false;
@@ -259,14 +273,24 @@ namespace Generator
             }
             else if (this.IsDigit(c))
             {
-                // Only unsigned digit runs are recognised. "12.5" scans as NUM, PERIOD, NUM.
+                // Unsigned digit runs are NUM. A period after the digits makes the token DBL, so
+                // "12.5" is one DBL token.
                 for (; this.IsDigit(c); c = GetCharacter())
                 {
                     text.Append((char)c);
                 }
+                this.token.Def = "NUM";
+                if (c == '.')
+                {
+                    this.token.Def = "DBL";
+                    text.Append((char)c);
+                    for (c = GetCharacter(); this.IsDigit(c); c = GetCharacter())
+                    {
+                        text.Append((char)c);
+                    }
+                }
                 this.UngetCharacter(c);
                 this.token.Str = text.ToString();
-                this.token.Def = "NUM";
             }
             else if (c == '\'')
             {
@@ -328,6 +352,11 @@ namespace Generator
                     this.token.Def = "MUL";
                 }
                 this.token.Str = text.ToString();
+            }
+            else if (c == '+')
+            {
+                this.token.Str = "+";
+                this.token.Def = "PLUS";
             }
             else if (c == ';')
             {
