@@ -10,7 +10,7 @@ namespace Generator
 
         public void Parse(SqlParseContext context)
         {
-            this.negative = context.Value == "MINU";
+            this.negative = context.Match("MINUS");
             context.SkipTokenAny("PLUS", "MINUS");
         }
     }

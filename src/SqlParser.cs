@@ -740,7 +740,7 @@ namespace Generator
                 context.SkipToken("NATIONAL");
                 CharOrCharacterNode charOrCharacter = new CharOrCharacterNode();
                 charOrCharacter.Parse(context);
-                this.type = charOrCharacter.GetDataType().Type;
+                this.type = SqlDataTypes.NChar;
 
                 if (context.Match("VARYING"))
                 {

@@ -295,9 +295,15 @@ namespace Generator
             else if (c == '\'')
             {
                 // The opening quote is dropped and the closing quote is consumed without being
-                // stored. At end of stream the literal stops with whatever text was read.
-                for (c = GetCharacter(); c != '\'' && c != -1; c = GetCharacter())
+                // stored. Two quotes in a row stand for one quote in the text. At end of stream the
+                // literal stops with whatever text was read.
+                for (c = GetCharacter(); c != -1; c = GetCharacter())
                 {
+                    if (c == '\'' && (c = GetCharacter()) != '\'')
+                    {
+                        this.UngetCharacter(c);
+                        break;
+                    }
                     text.Append((char)c);
                 }
                 this.token.Str = text.ToString();
