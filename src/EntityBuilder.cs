@@ -72,7 +72,7 @@ namespace Generator
         public void Build(StatementNode root)
         {
             this.type = new CodeTypeDeclaration();
-            this.tableDefinitionPrmaryKey.Clear();
+            this.tableDefinitionPrimaryKey.Clear();
             this.Build(root.GetStatementPart());
         }
 
@@ -85,7 +85,7 @@ namespace Generator
         /// Column names taken from PRIMARY KEY table constraints. Lookups against it are exact and
         /// case-sensitive.
         /// </summary>
-        private List<string> tableDefinitionPrmaryKey = new List<string>();
+        private List<string> tableDefinitionPrimaryKey = new List<string>();
 
         private void Build(StatementPartNode part)
         {
@@ -126,7 +126,7 @@ namespace Generator
 
             // Columns that are NOT NULL or named in a table-level primary key lose the Nullable
             // wrapper. For example, int? becomes int, and string stays string.
-            if (column.NotNull || tableDefinitionPrmaryKey.Contains(column.Name))
+            if (column.NotNull || tableDefinitionPrimaryKey.Contains(column.Name))
             {
                 type = Nullable.GetUnderlyingType(type) ?? type;
             }
@@ -170,7 +170,7 @@ namespace Generator
             // ignored for nullability.
             if (constraint.IsPrimary == true)
             {
-                this.tableDefinitionPrmaryKey.AddRange(constraint.Columns);
+                this.tableDefinitionPrimaryKey.AddRange(constraint.Columns);
             }
         }
     }

@@ -419,7 +419,7 @@ namespace Generator
 
     class UniqueConstraintDefinitionNode : INode
     {
-        private UniqueSpecificationNode uniqueSpecficationNode;
+        private UniqueSpecificationNode uniqueSpecificationNode;
         private UniqueColumnListNode uniqueColumnListNode;
 
         public IList<string> Columns
@@ -434,8 +434,8 @@ namespace Generator
         /// </summary>
         public void Parse(SqlParseContext context)
         {
-            this.uniqueSpecficationNode = new UniqueSpecificationNode();
-            this.uniqueSpecficationNode.Parse(context);
+            this.uniqueSpecificationNode = new UniqueSpecificationNode();
+            this.uniqueSpecificationNode.Parse(context);
             context.SkipToken("OPEN");
             this.uniqueColumnListNode = new UniqueColumnListNode();
             this.uniqueColumnListNode.Parse(context);

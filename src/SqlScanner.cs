@@ -87,7 +87,7 @@ namespace Generator
         /// CR and LF are excluded here so that they reach GetToken as their own tokens instead of
         /// being swallowed as blanks.
         /// </summary>
-        private bool IsWhilteSpace(int c)
+        private bool IsWhiteSpace(int c)
         {
             return Char.IsWhiteSpace((Char)c) && c != '\r' && c != '\n';
         }
@@ -245,7 +245,7 @@ namespace Generator
             this.token.Type = "EOF";
 
             int c = this.GetCharacter();
-            for (; IsWhilteSpace(c); c = GetCharacter()) ;
+            for (; IsWhiteSpace(c); c = GetCharacter()) ;
 
             StringBuilder text = new StringBuilder();
             // Identifiers start with a letter or underscore and continue with letters, digits or
