@@ -168,7 +168,7 @@ namespace Generator
         {
             // Only PRIMARY KEY constraints contribute. UNIQUE and FOREIGN KEY constraints are
             // ignored for nullability.
-            if (constraint.IsPrimary == true)
+            if (constraint.IsPrimary)
             {
                 this.tableDefinitionPrimaryKey.AddRange(constraint.Columns);
             }

@@ -377,7 +377,7 @@ namespace Generator
 
         public bool IsPrimary
         {
-            get { return !(this.primaryConstraintDefinitionNode == null); }
+            get { return this.primaryConstraintDefinitionNode != null; }
         }
 
         public IList<string> Columns
