@@ -38,11 +38,7 @@ namespace Generator
 
             // create the compile unit and namespace
             CodeCompileUnit codeCompileUnit = new CodeCompileUnit();
-            CodeNamespace codeNamespace = null;
-
-            // now create the code
-            codeNamespace = new CodeNamespace();
-            // Only one namespace is ever added, so Namespaces[0] below refers to it.
+            CodeNamespace codeNamespace = new CodeNamespace();
             codeCompileUnit.Namespaces.Add(codeNamespace);
 
             // create the class
@@ -53,19 +49,17 @@ namespace Generator
             {
                 builder.Build(statement);
                 CodeTypeDeclaration typeDeclaration = builder.GetResult();
-                codeCompileUnit.Namespaces[0].Types.Add(typeDeclaration);
+                codeNamespace.Types.Add(typeDeclaration);
             }
 
             // The namespace comes from the project setting exposed by the base class.
-            codeCompileUnit.Namespaces[0].Name = FileNameSpace;
+            codeNamespace.Name = FileNameSpace;
 
             using (StringWriter swr = new StringWriter())
             {
                 CodeProvider.GenerateCodeFromCompileUnit(codeCompileUnit, swr, null);
-                string scl = swr.ToString();
-                swr.Close();
-                // The bytes use the system default ANSI code page, not UTF-8.
-                return Encoding.Default.GetBytes(scl);
+                // Encoding.Default is UTF-8 on .NET.
+                return Encoding.Default.GetBytes(swr.ToString());
             }
         }
     }
