@@ -65,8 +65,8 @@ namespace Generator
         {
             this.token = new Token();
             this.ungetChar = -1;
-            // Encoding.Default is the system ANSI code page, so a script saved in another encoding
-            // is decoded with that code page.
+            // Encoding.Default is UTF-8 on .NET, so a script is read as UTF-8 unless it starts with
+            // another byte order mark.
             this.input = new StreamReader(input, Encoding.Default);
         }
 
